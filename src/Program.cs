@@ -1,0 +1,71 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Net.NetworkInformation;
+
+namespace RSSIConsole
+{
+    class Program
+    {
+        static void Main(string[] args)
+        {
+            Console.WriteLine(GetWiFiInfo());
+        }
+        static string GetWiFiInfo()
+        {
+            ProcessStartInfo startInfo = new ProcessStartInfo
+            {
+                FileName = "netsh",
+                Arguments = "wlan show interfaces",
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                CreateNoWindow = true
+            };
+
+            string toReturn = "";
+            using (Process process = Process.Start(startInfo))
+            {
+                toReturn =  process.StandardOutput.ReadToEnd();
+            }
+            return ParseNetshOutput(toReturn);
+        }
+
+        static string ParseNetshOutput(string output)
+        {
+            if (output.Length == 0) { return ""; }
+            string output2 = "";
+            string[] lines = output.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            string toReturn = "";
+            char unitSep = (char)0x1F;
+            for (int i = 0; i < lines.Length; i++)
+            {
+                if (lines[i].Contains("Name"))
+                {
+                    // Keeps only the text between the first and second colon, so a name that
+                    // itself contains a colon is cut short. A line matching "Name" with no colon
+                    // throws.
+                    string ssid = lines[i].Split(':')[1].Trim();
+                    output2 = "";
+                    output2 += ssid;
+                    output2 += ": ";
+                }
+                else if (lines[i].Contains("Signal"))
+                {
+                    string signal = lines[i].Split(':')[1].Trim();
+                    Int32.TryParse(signal.Trim('%'), out int signalStrength);
+                    // Maps a 0..100 percentage onto -100..-50 dBm with integer division, e.g. 75%
+                    // gives 37 - 100 = -63. A failed parse leaves 0, which gives -100.
+                    signalStrength = (signalStrength / 2) - 100;
+                    output2 += signalStrength.ToString();
+                    output2 += unitSep.ToString();
+                    // An entry is appended only when a Signal line follows a Name line, so a
+                    // network with no signal line yields nothing.
+                    toReturn += output2;
+                }
+            }
+            // Drops the separator after the last entry.
+            toReturn = toReturn.TrimEnd(unitSep);
+            return toReturn;
+        }
+    }
+}
