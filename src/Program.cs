@@ -41,10 +41,10 @@ namespace RSSIConsole
             {
                 if (lines[i].Contains("Name"))
                 {
-                    // Keeps only the text between the first and second colon, so a name that
-                    // itself contains a colon is cut short. A line matching "Name" with no colon
+                    // Keeps everything after the first colon, so a name that itself contains a
+                    // colon stays whole. A line matching "Name" with no colon
                     // throws.
-                    string ssid = lines[i].Split(':')[1].Trim();
+                    string ssid = lines[i].Split(':', 2)[1].Trim();
                     output2 = "";
                     output2 += ssid;
                     output2 += ": ";

@@ -1,0 +1,52 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+namespace RSSIConsole.Tests
+{
+    public class ProgramTests
+    {
+        // Runs the built program with stubs/netsh first on PATH, reading the given report.
+        static string Run(string report)
+        {
+            string dir = AppContext.BaseDirectory;
+            ProcessStartInfo startInfo = new ProcessStartInfo("dotnet", Path.Combine(dir, "RSSIConsole.dll"))
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            };
+            startInfo.Environment["PATH"] = Path.GetFullPath(Path.Combine(dir, "../../../../stubs")) + ":" + startInfo.Environment["PATH"];
+            string file = "";
+            if (report != null)
+            {
+                file = Path.GetTempFileName();
+                File.WriteAllText(file, report);
+            }
+            startInfo.Environment["NETSH_WLAN_INTERFACES"] = file;
+            using (Process process = Process.Start(startInfo))
+            {
+                string output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                if (report != null) { File.Delete(file); }
+                return output;
+            }
+        }
+
+        [Fact]
+        public void PrintsEachInterfaceWithItsDbm()
+        {
+            string report = "    Name : Wi-Fi\n    Signal : 75%\n\n    Name : Wi-Fi 2\n    Signal : 100%\n";
+            Assert.Equal("Wi-Fi: -63\u001FWi-Fi 2: -50" + Environment.NewLine, Run(report));
+        }
+
+        [Theory]
+        [InlineData(null, "")]
+        [InlineData("    Name : A\n    State : disconnected\n    Name : B\n    Signal : 50%\n", "B: -75")]
+        [InlineData("    Name : Lab:5G\n    Signal : n/a\n", "Lab:5G: -100")]
+        public void FollowsTheReportRules(string report, string expected)
+        {
+            Assert.Equal(expected + Environment.NewLine, Run(report));
+        }
+    }
+}
