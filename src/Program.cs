@@ -39,10 +39,10 @@ namespace RSSIConsole
             char unitSep = (char)0x1F;
             for (int i = 0; i < lines.Length; i++)
             {
-                if (lines[i].Contains("Name"))
+                if (lines[i].TrimStart().StartsWith("SSID"))
                 {
-                    // Keeps everything after the first colon, so a name that itself contains a
-                    // colon stays whole. A line matching "Name" with no colon
+                    // Takes the network's name from the SSID line (not BSSID), keeping everything
+                    // after the first colon, so a name holding a colon stays whole. With no colon it
                     // throws.
                     string ssid = lines[i].Split(':', 2)[1].Trim();
                     output2 = "";
@@ -58,7 +58,7 @@ namespace RSSIConsole
                     signalStrength = (signalStrength / 2) - 100;
                     output2 += signalStrength.ToString();
                     output2 += unitSep.ToString();
-                    // An entry is appended only when a Signal line follows a Name line, so a
+                    // An entry is appended only when a Signal line follows an SSID line, so a
                     // network with no signal line yields nothing.
                     toReturn += output2;
                 }

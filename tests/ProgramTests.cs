@@ -36,14 +36,15 @@ namespace RSSIConsole.Tests
         [Fact]
         public void PrintsEachInterfaceWithItsDbm()
         {
-            string report = "    Name : Wi-Fi\n    Signal : 75%\n\n    Name : Wi-Fi 2\n    Signal : 100%\n";
-            Assert.Equal("Wi-Fi: -63\u001FWi-Fi 2: -50" + Environment.NewLine, Run(report));
+            string report = "    Name : Wi-Fi\n    SSID : HomeNet\n    AP BSSID : 0a:1b:2c:3d:4e:5f\n    Signal : 75%\n\n"
+                + "    Name : Wi-Fi 2\n    SSID : Lab\n    BSSID : 6a:7b:8c:9d:0e:1f\n    Signal : 100%\n";
+            Assert.Equal("HomeNet: -63\u001FLab: -50" + Environment.NewLine, Run(report));
         }
 
         [Theory]
         [InlineData(null, "")]
-        [InlineData("    Name : A\n    State : disconnected\n    Name : B\n    Signal : 50%\n", "B: -75")]
-        [InlineData("    Name : Lab:5G\n    Signal : n/a\n", "Lab:5G: -100")]
+        [InlineData("    SSID : A\n    State : associating\n    SSID : B\n    Signal : 50%\n", "B: -75")]
+        [InlineData("    SSID : Lab:5G\n    Signal : n/a\n", "Lab:5G: -100")]
         public void FollowsTheReportRules(string report, string expected)
         {
             Assert.Equal(expected + Environment.NewLine, Run(report));
