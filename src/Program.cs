@@ -33,7 +33,7 @@ namespace RSSIConsole
         static string ParseNetshOutput(string output)
         {
             if (output.Length == 0) { return ""; }
-            string output2 = "";
+            string entry = "";
             string[] lines = output.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
             string toReturn = "";
             char unitSep = (char)0x1F;
@@ -45,9 +45,9 @@ namespace RSSIConsole
                     // after the first colon, so a name holding a colon stays whole. With no colon it
                     // throws.
                     string ssid = lines[i].Split(':', 2)[1].Trim();
-                    output2 = "";
-                    output2 += ssid;
-                    output2 += ": ";
+                    entry = "";
+                    entry += ssid;
+                    entry += ": ";
                 }
                 else if (lines[i].Contains("Signal"))
                 {
@@ -56,11 +56,11 @@ namespace RSSIConsole
                     // Maps a 0..100 percentage onto -100..-50 dBm with integer division, e.g. 75%
                     // gives 37 - 100 = -63. A failed parse leaves 0, which gives -100.
                     signalStrength = (signalStrength / 2) - 100;
-                    output2 += signalStrength.ToString();
-                    output2 += unitSep.ToString();
+                    entry += signalStrength.ToString();
+                    entry += unitSep.ToString();
                     // An entry is appended only when a Signal line follows an SSID line, so a
                     // network with no signal line yields nothing.
-                    toReturn += output2;
+                    toReturn += entry;
                 }
             }
             // Drops the separator after the last entry.
