@@ -22,12 +22,12 @@ namespace RSSIConsole
                 CreateNoWindow = true
             };
 
-            string toReturn = "";
+            string output = "";
             using (Process process = Process.Start(startInfo))
             {
-                toReturn =  process.StandardOutput.ReadToEnd();
+                output =  process.StandardOutput.ReadToEnd();
             }
-            return ParseNetshOutput(toReturn);
+            return ParseNetshOutput(output);
         }
 
         static string ParseNetshOutput(string output)
