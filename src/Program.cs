@@ -36,7 +36,7 @@ namespace RSSIConsole
             string entry = "";
             string[] lines = output.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
             string toReturn = "";
-            char unitSep = (char)0x1F;
+            char unitSep = '\u001F';
             for (int i = 0; i < lines.Length; i++)
             {
                 if (lines[i].TrimStart().StartsWith("SSID"))
